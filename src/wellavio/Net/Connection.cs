@@ -1,0 +1,190 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+
+namespace wellavio.Net
+{
+	/// <summary>
+	/// Wraps a socket with one reusable receive buffer; each Read returns whatever a single Receive
+	/// delivered, not a full message.
+	/// </summary>
+	class BufferedReader{
+		private Socket s;
+		private byte[] buffer = new byte[4096*1024-128];
+		private int buffEnd = 0;
+
+		[DllImport("DEBUGCLIENT.dll",EntryPoint="send_msg")]
+		public static extern int send_msg (string msg);
+
+		public BufferedReader(Socket s){
+			this.s=s;
+		}
+
+		private bool Fill(){
+			// Receive blocks until some data arrives; 0 means the peer closed its side.
+			buffEnd=s.Receive(buffer);
+			send_msg("\t\t\t\t\t\t\t\t\tsocket.Receive"+buffEnd);
+			return buffEnd>0;
+		}
+
+		/// <summary>
+		/// The caller's array must be at least as long as the bytes received, or Array.Copy throws.
+		/// </summary>
+		public int Read(byte[] buffer){
+			if(Fill()){
+				Array.Copy(this.buffer,buffer,buffEnd);
+				return buffEnd;
+			}
+			return 0;
+		}
+
+	}
+
+	/// <summary>
+	/// 网络连接类
+	/// </summary>
+	public class Connection{
+		//输入数据缓冲区
+		private BufferedReader reader;
+		
+		private Socket sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+
+		[DllImport("DEBUGCLIENT.dll",EntryPoint="send_msg")]
+		public static extern int send_msg (string msg);
+		//构造函数
+		public Connection(IPEndPoint server){
+			send_msg("Socket Connecting"+server.ToString());
+			sock.Connect(server);
+			send_msg("Socket Connected");
+			reader=new BufferedReader(sock);
+		}
+
+		//发送所有的数据
+		private void SendAll(byte[] data){
+			int posi=0;
+			while(posi<data.Length){
+				posi+=sock.Send(data,posi,data.Length-posi,(SocketFlags)0);
+			}
+		}
+
+		//发送数据块
+		public void Send(byte[] data){
+			if(data!=null){
+				SendAll(data);
+			}
+		}
+
+		/// <summary>
+		/// Reads until the accumulated text ends with the end marker. Bytes are decoded as UTF-16
+		/// per chunk, so a chunk ending on an odd byte splits a character.
+		/// </summary>
+		private byte[] RecvBlock(){
+			string flag="@ascmend";
+			int len;
+			int allLen=0;
+			byte[] _ret;
+			StringBuilder _sb=new StringBuilder();
+			bool tag=false;
+
+			while(tag==false){
+				//receive
+				byte[] retBuff = new byte[4096*1024-128];
+				//read
+				len=reader.Read(retBuff);
+				// A closed stream before the marker arrives is reported as a format error.
+				if(len==0)
+					throw new FormatException("流已经到达结尾，但是无法读取足够的数据");
+				string string_block=Encoding.Unicode.GetString(retBuff,0,len);
+				_sb.Append(string_block);
+				// The marker is only checked at the very end of the text, so a reply with data
+				// after the marker keeps reading.
+				if(_sb.Length>flag.Length){
+					string check=_sb.ToString(_sb.Length-flag.Length,flag.Length);
+					if(check.Equals(flag))tag=true;
+				}
+				allLen+=len;
+			}
+			// The reply is re-encoded as UTF-16 bytes, marker included; callers strip it.
+			_ret=Encoding.Unicode.GetBytes(_sb.ToString().ToCharArray());
+			return _ret;
+		}
+
+		//接收一个数据块
+		public byte[] Recv(){
+			byte[] retBuff=RecvBlock();
+			return retBuff;
+		} 
+
+		//关闭连接
+		public void Close(){
+			send_msg("Socket Close");
+			sock.Shutdown(SocketShutdown.Both);
+			sock.Close();
+		}
+	};
+
+	/// <summary>
+	/// 异常定义
+	/// </summary>
+	public class ZalbetoConnectionException:Exception{
+		public ZalbetoConnectionException():base("发生错误"){}
+	}
+
+	/// <summary>
+	/// 连接对象
+	/// </summary>
+	public class ZalbetoConnection
+	{
+		private Connection conn;
+		private string endflag="@ascmend";
+		/// <summary>
+		/// 建立连接
+		/// </summary>
+		/// <param name="server">服务器IP / 上位机域名</param>
+		/// <param name="port">端口</param>
+		public ZalbetoConnection(string server,int port)
+		{
+			// Takes the first resolved address only; Dns.Resolve is the older API kept for host
+			// names or dotted IPs.
+			IPAddress ipHost=Dns.Resolve(server).AddressList[0];
+			IPEndPoint ep=new IPEndPoint(ipHost,port);
+			conn=new Connection(ep);
+		}
+
+		/// <summary>
+		/// 调用Engine
+		/// </summary>
+		public void Call(string method,string param)
+		{
+			// Method and param are inserted unescaped, so param is expected to be ready-made XML.
+			string EngineString=
+				"<Engine>"+
+				"<EngName>"+method+"</EngName>"+
+				"<Input>"+param+"</Input>"+
+				"</Engine>"+endflag;
+			if(EngineString!=null)
+			{
+				MemoryStream stream=new MemoryStream();
+				StreamWriter writer=new StreamWriter(stream,Encoding.Unicode);
+				writer.Write(EngineString);
+				writer.Flush();
+				// GetBuffer returns the whole internal buffer, which can be longer than the
+				// written bytes and also begins with the UTF-16 byte-order mark.
+				conn.Send(stream.GetBuffer());
+			}
+		}
+
+		public byte[] Recv()
+		{
+			byte[] retBuff = conn.Recv();
+			return retBuff;
+		}
+
+		public void Close(){
+			conn.Close();
+		}
+	}
+}
