@@ -1,8 +1,6 @@
 using System;
 using System.Reflection;
-using BL.DMN;
 using ICSharpCode.Core;
-using LZ;
 namespace Base
 {
     /// <summary>

@@ -25,6 +25,8 @@ namespace wellavio
 		public static string run(string EngName,string Param)
 		{
             // Each call builds a new client, which rereads the static target settings in myClient.
+            Net.myClient.Server=Server;
+            Net.myClient.Port=Port;
             Net.myClient _client=new Net.myClient();
             return _client.RunEngine(EngName, Param);
 		}

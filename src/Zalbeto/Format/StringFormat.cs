@@ -24,10 +24,8 @@ namespace Zalbeto.Format
 				int vPos=vText.IndexOf(vKey,vBeginPos);
 				string vSubText=vText.Substring(vBeginPos,vPos - vBeginPos);
 				v.Add(vSubText);
-				// Advances by one character, not by vKey.Length, so a key longer than one
-				// character leaves its tail at the start of the next item. With "a::b" and key
-				// "::" the result is "a", ":b".
-				vBeginPos=vPos + 1;
+				// Advances past the whole key, so with "a::b" and key "::" the result is "a", "b".
+				vBeginPos=vPos + vKey.Length;
 			}
 
 			// Whatever follows the last key is always added, so the list has one more item than
@@ -64,7 +62,7 @@ namespace Zalbeto.Format
 			hFormat.Add("double",14);
 			hFormat.Add("double0",15);
 
-			// Null or unknown formats fall through to "Right", not to left as the summary says.
+			// Null or unknown formats fall through to "Left", as the summary says.
 			object vIndex=vFormat==null ? null : hFormat[vFormat];
 			if (vIndex!=null)
 			switch((int)vIndex)
@@ -103,7 +101,7 @@ namespace Zalbeto.Format
 					return "Right";
 			}
 	
-			return "Right";
+			return "Left";
 		}
 
 		///<summary>

@@ -171,9 +171,9 @@ namespace wellavio.Net
 				StreamWriter writer=new StreamWriter(stream,Encoding.Unicode);
 				writer.Write(EngineString);
 				writer.Flush();
-				// GetBuffer returns the whole internal buffer, which can be longer than the
-				// written bytes and also begins with the UTF-16 byte-order mark.
-				conn.Send(stream.GetBuffer());
+				// ToArray returns only the written bytes, which begin with the UTF-16 byte-order
+				// mark.
+				conn.Send(stream.ToArray());
 			}
 		}
 

@@ -98,9 +98,8 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
         {
             get
             {
-                // Built and read from the registry on first access; InitDRPRegister replaces it
-                // with an instance that has not had InitValue called, so InstallDir stays null
-                // until InitValue is called on it.
+                // Built and read from the registry on first access; InitDRPRegister reads it
+                // again.
                 if (Global.m_DRPRegister == null)
                 {
                     Global.m_DRPRegister = new DRPRegisterInfo();
@@ -115,9 +114,9 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
         /// </summary>
         public static void InitDRPRegister()
         {
-            // Unlike the DRPRegister getter, this does not call InitValue, so the new instance
-            // holds only nulls.
+            // Like the DRPRegister getter, the new instance is read from the registry.
             Global.m_DRPRegister = new DRPRegisterInfo();
+            Global.m_DRPRegister.InitValue();
         }
 
     }

@@ -297,9 +297,13 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
             else
             {
                 
-                // Only the paths and the manual address are read back; WebAddress and the four
-                // switches are saved but keep their defaults here.
+                // Everything Write saves is read back.
                 this.LocalPath          = this.GetXmlAttributeValue(xn, "LocalPath");
+                this.WebAddress         = this.GetXmlAttributeValue(xn, "WebAddress");
+                this.IsUpCom            = Convert.ToBoolean(this.GetXmlAttributeValue(xn, "IsUpCom"));
+                this.IsUpDB             = Convert.ToBoolean(this.GetXmlAttributeValue(xn, "IsUpDB"));
+                this.IsUpWebFile        = Convert.ToBoolean(this.GetXmlAttributeValue(xn, "IsUpWebFile"));
+                this.IsWriteLog         = Convert.ToBoolean(this.GetXmlAttributeValue(xn, "IsWriteLog"));
                 this.WebAddressManu = this.GetXmlAttributeValue(xn, "WebAddressManu");
                 this.LocalPathManu      = this.GetXmlAttributeValue(xn, "LocalPathManu");
                 
