@@ -18,6 +18,7 @@ public class StringFormatTests
 		Assert.Equal(new object[] { "a", "b" }, StringFormat.KillString("a::b", "::").ToArray());
 		Assert.Equal(new object[] { "a", "b", "" }, StringFormat.KillString("a,b,", ",").ToArray());
 		Assert.Equal(new object[] { "" }, StringFormat.KillString("", ",").ToArray());
+		Assert.Throws<ArgumentOutOfRangeException>(() => StringFormat.KillString("ab", ""));
 	}
 
 	[Fact]

@@ -25,7 +25,9 @@ namespace Zalbeto.Format
 				string vSubText=vText.Substring(vBeginPos,vPos - vBeginPos);
 				v.Add(vSubText);
 				// Advances past the whole key, so with "a::b" and key "::" the result is "a", "b".
-				vBeginPos=vPos + vKey.Length;
+				// An empty key still moves on by one character, so it ends in an exception, not a
+				// loop that never ends.
+				vBeginPos=vPos + Math.Max(vKey.Length, 1);
 			}
 
 			// Whatever follows the last key is always added, so the list has one more item than
