@@ -26,10 +26,11 @@ namespace ICSharpCode.Core
 		public static object BuildItem(string path, object caller)
 		{
 			int n = path.LastIndexOf('/');
+			string parent = path.Substring(0, n);
+			string id = path.Substring(n + 1);
 			foreach (XmlElement codon in m_doc.SelectNodes("/AddIn/Path/Class"))
 			{
-				if (((XmlElement)codon.ParentNode).GetAttribute("name") == path.Substring(0, n)
-					&& codon.GetAttribute("id") == path.Substring(n + 1))
+				if (((XmlElement)codon.ParentNode).GetAttribute("name") == parent && codon.GetAttribute("id") == id)
 					return Activator.CreateInstance(Type.GetType(codon.GetAttribute("class"), true));
 			}
 			return null;
