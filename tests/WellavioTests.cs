@@ -134,6 +134,22 @@ public class WellavioTests
 	}
 
 	[Fact]
+	public void ErrorShowOpensAMessageBoxAndAudioCallsTheSoundDevice()
+	{
+		bool shown = false;
+		FormDriver.When(f => f.GetType().Name == "MessageBoxForm", f => { shown = true; f.Close(); });
+
+		error.show("<?xml version=\"1.0\" encoding=\"GB2312\"?>System.Exception: 出错\n   at zalbeto.Engine.Run()");
+
+		Assert.True(shown);
+		Audio audio = new Audio();
+		audio.Play("a song.wav");
+		audio.Pause();
+		audio.Stop();
+		audio.Close();
+	}
+
+	[Fact]
 	public void SystemConstGivesTermYearMonthAndUser()
 	{
 		UserInfoClass.setSysTerm("202403");
