@@ -129,5 +129,8 @@ public class BaseTests
 		Assert.Throws<ArgumentNullException>(() => new UDPTraceListener(":1234"));
 		Assert.Throws<ArgumentNullException>(() => new UDPTraceListener("localhost"));
 		Assert.Throws<FormatException>(() => new UDPTraceListener("localhost:port"));
+		UDPTraceListener none = new UDPTraceListener();
+		none.WriteLine("no address, nothing sent");
+		none.Close();
 	}
 }

@@ -21,7 +21,7 @@ namespace Base {
 					byte[] bytesRead = new byte[8];
 					if(File.Exists(this.Filename) == false)
 						return false;
-					FileStream objFileStream = new FileStream(this.Filename, FileMode.Open);
+					FileStream objFileStream = new FileStream(this.Filename, FileMode.Open, FileAccess.Read);
 					BinaryReader objReader = new BinaryReader(objFileStream);
 					// On a file shorter than 8 bytes, ReadBytes returns fewer bytes, so it never
 					// matches.

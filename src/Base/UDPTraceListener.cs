@@ -71,7 +71,9 @@ namespace Base
         public override void Write(string message)
         {
             // UTF-16 little-endian, two bytes per character, one datagram per call. Only the
-            // address constructor creates the client this uses.
+            // address constructor creates the client this uses; without it nothing is sent.
+            if (this.udpClient == null)
+                return;
             try
             {
                 //使用Unicode将字符串转换为字节数组
@@ -103,8 +105,9 @@ namespace Base
         /// </summary>
         public override void Close()
         {
-            // Releases the socket before the base listener closes.
-            this.udpClient.Close();
+            // Releases the socket, if there is one, before the base listener closes.
+            if (this.udpClient != null)
+                this.udpClient.Close();
             base.Close();
         }
 
