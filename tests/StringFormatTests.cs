@@ -39,7 +39,8 @@ public class StringFormatTests
 		Assert.Equal(10, StringFormat.Width("*0.0"));
 		Assert.Equal(6, StringFormat.Width("%2"));
 		Assert.Equal(0, StringFormat.Width("Name"));
-		Assert.Throws<NullReferenceException>(() => StringFormat.Width(null));
+		Assert.Equal(0, StringFormat.Width(null));
+		Assert.Equal(0, StringFormat.Width(""));
 	}
 
 	[Fact]

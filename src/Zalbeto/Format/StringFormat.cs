@@ -173,8 +173,10 @@ namespace Zalbeto.Format
 					return 3;
 			}
    
-			// Reached for unknown formats. A null or empty vFormat throws here, because
-			// Substring(0,1) needs at least one character.
+			// Reached for unknown formats. A null or empty vFormat has no first character and
+			// gets the default.
+			if (String.IsNullOrEmpty(vFormat))
+				return 0;
 			if (vFormat.Substring(0,1).Equals("*"))
 				return 10;
 			else if(vFormat.Substring(0,1).Equals("%"))
@@ -228,11 +230,11 @@ namespace Zalbeto.Format
 					case 0:		//double0
 						double d0=double.Parse(vData);
 						double d1=d0*10000;
-						// Fractional check. d1.ToString() must read as a whole int, so a value
-						// with more than four decimals or beyond int range throws and the raw
-						// input is returned. For 1.5, d1 is 15000, giving i0 0 and output "2"
-						// under rounding.
-						int i0=int.Parse(d1.ToString())%10000;
+						// Fractional check. d1.ToString() must read as a whole long, so a value
+						// with more than four decimals or too large to print whole throws and the
+						// raw input is returned. For 1.5, d1 is 15000, giving i0 5000 and output
+						// "1.5000".
+						long i0=long.Parse(d1.ToString())%10000;
 						// Checked after parsing, so "0" must still be numeric; "0.0" is not caught
 						// and prints "0".
 						if (vResult.Equals("0")) return " ";
@@ -243,7 +245,7 @@ namespace Zalbeto.Format
 					case 1:		//double
 						double d10=double.Parse(vData);
 						double d11=d10*10000;
-						int i10=int.Parse(d11.ToString())%10000;
+						long i10=long.Parse(d11.ToString())%10000;
 						if (i10==0)
 							return d10.ToString("0");
 						else
