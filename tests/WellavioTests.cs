@@ -18,6 +18,30 @@ public class WellavioTests
 		return server;
 	}
 
+	/// <summary>
+	/// Answers one request with reply, sent in two writes split after byte 9, inside a character.
+	/// </summary>
+	static int ReplySplit(string reply)
+	{
+		System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		new Thread(delegate ()
+		{
+			using (System.Net.Sockets.TcpClient client = listener.AcceptTcpClient())
+			{
+				System.Net.Sockets.NetworkStream stream = client.GetStream();
+				stream.Read(new byte[65536], 0, 65536);
+				byte[] bytes = Encoding.Unicode.GetBytes(reply);
+				stream.Write(bytes, 0, 9);
+				Thread.Sleep(200);
+				stream.Write(bytes, 9, bytes.Length - 9);
+				Thread.Sleep(200);
+			}
+			listener.Stop();
+		}) { IsBackground = true }.Start();
+		return ((IPEndPoint)listener.LocalEndpoint).Port;
+	}
+
 	[Fact]
 	public void ServiceRunCallsTheEngineOnServiceServerAndPort()
 	{
@@ -25,6 +49,8 @@ public class WellavioTests
 		Service.Port = StartServer().Port;
 
 		Assert.Equal("<Result><a>1</a></Result>", Service.run("Echo", "<a>1</a>"));
+		Service.Port = ReplySplit("<Result>中文</Result>@ascmend");
+		Assert.Equal("<Result>中文</Result>", Service.run("Echo", "x"));
 	}
 
 	[Fact]
@@ -52,6 +78,14 @@ public class WellavioTests
 		{
 			conn.Close();
 		}
+		ZalbetoConnection split = new ZalbetoConnection("127.0.0.1", ReplySplit("<Result>中文</Result>@ascmend"));
+		split.Call("Split", "");
+		Assert.Equal("<Result>中文</Result>@ascmend", Encoding.Unicode.GetString(split.Recv()));
+		split.Close();
+		ZalbetoConnection marker = new ZalbetoConnection("127.0.0.1", ReplySplit("@ascmend"));
+		marker.Call("Marker", "");
+		Assert.Equal("@ascmend", Encoding.Unicode.GetString(marker.Recv()));
+		marker.Close();
 	}
 
 	[Fact]
@@ -97,17 +131,18 @@ public class WellavioTests
 		string result = Serve(r => r.HttpMethod + " 数据", url => new HttpService().getData(url));
 
 		Assert.Equal("GET 数据", result);
+		Assert.Equal("GET 数据", Serve(r => r.HttpMethod + " 数据", url => new HttpService().getData(url, HttpService.HTTP_METHOD_GET, new Hashtable())));
 	}
 
 	[Fact]
 	public void HttpPostSendsTheParametersAsAForm()
 	{
 		Hashtable p = new Hashtable();
-		p["user"] = "zhang";
+		p["user"] = "zhang&li=1+2%";
 		string result = Serve(r => r.HttpMethod + " " + r.ContentType + " " + new System.IO.StreamReader(r.InputStream).ReadToEnd(),
 			url => new HttpService().getData(url, p));
 
-		Assert.Equal("POST application/x-www-form-urlencoded;charset=UTF-8 user=zhang", result);
+		Assert.Equal("POST application/x-www-form-urlencoded;charset=UTF-8 user=zhang%26li%3D1%2B2%25", result);
 	}
 
 	[Fact]
@@ -161,5 +196,8 @@ public class WellavioTests
 		Assert.Equal("张三", UserInfoClass.SystemConst("UserDescr"));
 		Assert.Equal("12", UserInfoClass.SystemConst("DepartmentID"));
 		Assert.Null(UserInfoClass.SystemConst("unknown"));
+		UserInfoClass.setUserInfoClass("E2", "U2", "pw", "rule", "short", "李四", "财务", "A", "org", "A");
+		Assert.Equal("李四", UserInfoClass.SystemConst("UserDescr"));
+		Assert.Equal("0", UserInfoClass.SystemConst("DepartmentID"));
 	}
 }

@@ -68,6 +68,9 @@ namespace wellavio
         private void sendData(HttpWebRequest request, String type, Hashtable paramsht)
         {
             request.Method = type;
+            // GET cannot carry a body, so it goes out with none.
+            if (type == HTTP_METHOD_GET)
+                return;
             String postData = "";
             // An empty table sends an empty body; the trailing '&' is trimmed after the loop.
             if (paramsht.Count > 0)
@@ -75,9 +78,8 @@ namespace wellavio
                 IDictionaryEnumerator paramsEnum = paramsht.GetEnumerator();
                 while (paramsEnum.MoveNext())
                 {
-                    // Keys and values are not URL-encoded, so '&', '=' or '+' inside them change
-                    // the form.
-                    postData += paramsEnum.Key.ToString() + "=" + paramsEnum.Value.ToString() + "&";
+                    // Keys and values are URL-encoded, so '&', '=' or '+' inside them stay data.
+                    postData += WebUtility.UrlEncode(paramsEnum.Key.ToString()) + "=" + WebUtility.UrlEncode(paramsEnum.Value.ToString()) + "&";
                 }
                 postData = postData.Substring(0, postData.Length - 1);
             }
@@ -89,7 +91,6 @@ namespace wellavio
             Stream reqStream = null;
             try
             {
-                // With GET, GetRequestStream throws because GET cannot carry a body.
                 reqStream = request.GetRequestStream();
                 reqStream.Write(byteArray, 0, byteArray.Length);
             }

@@ -32,8 +32,7 @@ namespace wellavio
 		}
         public static string run(string EngName, string Param,string server,string port)
         {
-            // port must parse as an integer in short mode; in long mode both arguments are
-            // ignored.
+            // port must parse as an integer; server and port choose the mode and the target.
             Net.myClient _client = new Net.myClient(server,port);
             return _client.RunEngine(EngName, Param);
         }

@@ -74,12 +74,11 @@ namespace ZalbetoServer
 		}
 
 		/// <summary>
-		/// Echoes the request's Input as the engine's Result; anything but an Engine element (after
-		/// an optional byte-order mark) or one with no engine name is an error.
+		/// Echoes the request's Input as the engine's Result; anything but an Engine element or one
+		/// with no engine name is an error.
 		/// </summary>
 		private static string Answer(string request)
 		{
-			request = request.TrimStart('\uFEFF');
 			string name = request.StartsWith("<Engine>", StringComparison.Ordinal) ? Between(request, "<EngName>", "</EngName>") : null;
 			if (string.IsNullOrEmpty(name))
 				return "ZalbetoServer Error: no engine request" + EndFlag;

@@ -19,7 +19,8 @@ namespace wellavio.Environment
             {
                 AppExectablePath = AppExectablePath.Remove(AppExectablePath.Length -1, 1);
             }
-            AppExectablePath = AppExectablePath.Replace("\\bin","");
+            // Only a folder named bin is taken out, not a folder whose name begins with bin.
+            AppExectablePath = System.Text.RegularExpressions.Regex.Replace(AppExectablePath, @"\\bin(?=\\|$)", "");
             return AppExectablePath;
         }
 

@@ -37,11 +37,12 @@ namespace wellavio.Environment
     public static bool Save(object sender, string vfileName, string saveData) 
     {
         string fname=getLocalfilename(sender, vfileName);
+        Stream stream = null;
 try{
 
             // OpenOrCreate does not truncate, so a shorter new record leaves old trailing bytes;
             // Load reads only the first record and ignores them.
-            Stream stream = System.IO.File.Open(fname,FileMode.OpenOrCreate);
+            stream = System.IO.File.Open(fname,FileMode.OpenOrCreate);
             BinaryWriter writer = new BinaryWriter(stream, Encoding.UTF8);
             // Fixed 17-byte header: one byte plus four Int32 values. Load skips exactly 17 bytes,
             // so both must change together.
@@ -60,12 +61,14 @@ try{
                 writer.Write(saveData);
             }
             writer.Write((byte)11);
-            // Not closed on failure, so an exception leaves the file open until collected.
             writer.Close();
             return true;
         }
         catch
         {
+            // A failed write closes the file too, so it is not left locked.
+            if (stream != null)
+                stream.Close();
             return false;
         }
     }
@@ -79,7 +82,7 @@ try{
     {
         string fname=getLocalfilename(sender, vfileName);
         try{
-            Stream stream = System.IO.File.Open(fname,FileMode.Open);
+            Stream stream = System.IO.File.Open(fname,FileMode.Open,FileAccess.Read);
             BinaryReader reader = new BinaryReader(stream, Encoding.UTF8);
             string returnstring = null;
             try

@@ -116,10 +116,9 @@ namespace wellavio.Environment
 			pUserType=userType;
 			pOrgID=vOrgID;
 			pPassID=vPassID;
-			// The department ID is parsed from vPassID, not from a separate argument. A
-			// non-numeric pass ID throws after the other fields are already assigned, leaving the
-			// user half set.
-			pUserDEPTID=int.Parse(pPassID);
+			// The department ID is parsed from vPassID, not from a separate argument; a
+			// non-numeric pass ID leaves it 0.
+			int.TryParse(pPassID, out pUserDEPTID);
 		}
 
 		public static string OrgID

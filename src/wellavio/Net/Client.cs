@@ -29,7 +29,7 @@ namespace wellavio.Net
 		//定义长连接和短连接定义
 		private RunMethod run;
 		/// <summary>
-		/// Shared by every instance: the first long-mode client opens it and later ones reuse it.
+		/// Shared by every instance: the first long-mode client opens it and later ones reuse it until Close.
 		/// </summary>
 		private static ZalbetoConnection conn = null;
 
@@ -45,8 +45,8 @@ namespace wellavio.Net
 				Server.Equals("10.135.33.56")//生产上机台上位机
 				)
 			{	//长连接和短连接方式使用
-				// Created once per process; a broken connection stays in place and later calls
-				// fail on it.
+				// Created once and kept until Close; a broken connection stays in place and later
+				// calls fail on it.
 				if(conn == null)
 					conn = new ZalbetoConnection(Server,Port);
                 run=new RunMethod(runLong);
@@ -62,20 +62,20 @@ namespace wellavio.Net
 		}
 
 		/// <summary>
-		/// The mode test reads the static Server, not the server argument; the arguments are only
-		/// used in short mode.
+		/// The server and port arguments choose the mode and the target, as the static ones do for
+		/// the constructor without arguments.
 		/// </summary>
 		public myClient(string server,string port)
 		{
 			//判断使用的方式
-			if(Server.Equals("10.135.33.50x") ||
-				Server.Equals("10.135.33.49x") ||
-				Server.Equals("10.135.33.56") ||
-				Server.Equals("10.25.31.221") ||
-				Server.Equals("10.25.30.241") )
+			if(server.Equals("10.135.33.50x") ||
+				server.Equals("10.135.33.49x") ||
+				server.Equals("10.135.33.56") ||
+				server.Equals("10.25.31.221") ||
+				server.Equals("10.25.30.241") )
 			{	//长连接方式使用
 				if(conn == null)
-					conn = new ZalbetoConnection(Server,Port);
+					conn = new ZalbetoConnection(server,Int32.Parse(port));
 				run=new RunMethod(runLong);
 			}
 			else
@@ -185,7 +185,10 @@ namespace wellavio.Net
 		public void Close()
 		{
 			if(conn != null)
+			{
 				conn.Close();
+				conn = null;
+			}
 		}
 
 	}
@@ -218,6 +221,9 @@ namespace wellavio.Net
 				tcpc.SendBufferSize=655360;
 				Byte[] buff = new Byte[4 *1024 *100];
 				StringBuilder sb = new StringBuilder();
+				// One decoder for the whole reply keeps a character that two reads split.
+				Decoder decoder = Encoding.Unicode.GetDecoder();
+				char[] chars = new char[buff.Length];
 		
 				DateTime startTime=DateTime.Now;
 				try
@@ -245,9 +251,9 @@ namespace wellavio.Net
 
 								if(numBytesToRead==0)
 									throw new Exception("服务断已断开连接！");
-								reading=Encoding.Unicode.GetString(buff,0,numBytesToRead);
+								reading=new string(chars,0,decoder.GetChars(buff,0,numBytesToRead,chars,0));
 								sb.Append(reading);
-								if(sb.Length>endflag.Length)
+								if(sb.Length>=endflag.Length)
 								{
 									string check=sb.ToString(sb.Length-endflag.Length,endflag.Length);
 									if(check.Equals(endflag))

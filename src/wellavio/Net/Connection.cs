@@ -57,7 +57,7 @@ namespace wellavio.Net
 		//构造函数
 		public Connection(IPEndPoint server){
 			send_msg("Socket Connecting"+server.ToString());
-			sock.Connect(server);
+			try { sock.Connect(server); } catch { sock.Close(); throw; }
 			send_msg("Socket Connected");
 			reader=new BufferedReader(sock);
 		}
@@ -78,8 +78,8 @@ namespace wellavio.Net
 		}
 
 		/// <summary>
-		/// Reads until the accumulated text ends with the end marker. Bytes are decoded as UTF-16
-		/// per chunk, so a chunk ending on an odd byte splits a character.
+		/// Reads until the accumulated text ends with the end marker. One UTF-16 decoder serves the
+		/// whole reply, so a chunk ending on an odd byte keeps that byte for the next chunk.
 		/// </summary>
 		private byte[] RecvBlock(){
 			string flag="@ascmend";
@@ -88,6 +88,7 @@ namespace wellavio.Net
 			byte[] _ret;
 			StringBuilder _sb=new StringBuilder();
 			bool tag=false;
+			Decoder decoder=Encoding.Unicode.GetDecoder();
 
 			while(tag==false){
 				//receive
@@ -97,11 +98,12 @@ namespace wellavio.Net
 				// A closed stream before the marker arrives is reported as a format error.
 				if(len==0)
 					throw new FormatException("流已经到达结尾，但是无法读取足够的数据");
-				string string_block=Encoding.Unicode.GetString(retBuff,0,len);
+				char[] chars=new char[len];
+				string string_block=new string(chars,0,decoder.GetChars(retBuff,0,len,chars,0));
 				_sb.Append(string_block);
 				// The marker is only checked at the very end of the text, so a reply with data
 				// after the marker keeps reading.
-				if(_sb.Length>flag.Length){
+				if(_sb.Length>=flag.Length){
 					string check=_sb.ToString(_sb.Length-flag.Length,flag.Length);
 					if(check.Equals(flag))tag=true;
 				}
@@ -121,8 +123,7 @@ namespace wellavio.Net
 		//关闭连接
 		public void Close(){
 			send_msg("Socket Close");
-			sock.Shutdown(SocketShutdown.Both);
-			sock.Close();
+			try { sock.Shutdown(SocketShutdown.Both); } finally { sock.Close(); }
 		}
 	};
 
@@ -168,11 +169,11 @@ namespace wellavio.Net
 			if(EngineString!=null)
 			{
 				MemoryStream stream=new MemoryStream();
-				StreamWriter writer=new StreamWriter(stream,Encoding.Unicode);
+				// UTF-16 without a byte-order mark, as the short connection sends it.
+				StreamWriter writer=new StreamWriter(stream,new UnicodeEncoding(false,false));
 				writer.Write(EngineString);
 				writer.Flush();
-				// ToArray returns only the written bytes, which begin with the UTF-16 byte-order
-				// mark.
+				// ToArray returns only the written bytes.
 				conn.Send(stream.ToArray());
 			}
 		}
