@@ -29,7 +29,8 @@ namespace wellavio.Net
 		//定义长连接和短连接定义
 		private RunMethod run;
 		/// <summary>
-		/// Shared by every instance: the first long-mode client opens it and later ones reuse it until Close.
+		/// Shared by every instance: the first long-mode client opens it and later ones reuse it
+		/// until Close.
 		/// </summary>
 		private static ZalbetoConnection conn = null;
 
