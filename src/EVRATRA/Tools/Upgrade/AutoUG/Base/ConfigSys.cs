@@ -141,27 +141,27 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
         public override void Write()
         {
             //HKEY_LOCAL_MACHINE\SOFTWARE
-            RegistryKey rkUFIDA = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
+            RegistryKey rkSoftware = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE", true);
 
-            RegistryKey rkEVRATRA = rkUFIDA.OpenSubKey("UFIDA", true);
+            RegistryKey rkUFIDA = rkSoftware.OpenSubKey("UFIDA", true);
 
             // Each level is opened for writing and created only if missing, so existing sibling
             // values are kept.
+            if (rkUFIDA == null)
+            {
+                rkUFIDA = rkSoftware.CreateSubKey("UFIDA", RegistryKeyPermissionCheck.ReadWriteSubTree);
+            }
+
+            RegistryKey rkEVRATRA = rkUFIDA.OpenSubKey("EVRATRA", true);
             if (rkEVRATRA == null)
             {
-                rkEVRATRA = rkUFIDA.CreateSubKey("UFIDA", RegistryKeyPermissionCheck.ReadWriteSubTree);
+                rkEVRATRA = rkUFIDA.CreateSubKey("EVRATRA", RegistryKeyPermissionCheck.ReadWriteSubTree);
             }
 
-            RegistryKey rkProdcutInfo = rkEVRATRA.OpenSubKey("EVRATRA", true);
-            if (rkProdcutInfo == null)
-            {
-                rkProdcutInfo = rkEVRATRA.CreateSubKey("EVRATRA", RegistryKeyPermissionCheck.ReadWriteSubTree);
-            }
-
-            RegistryKey rkAutoUG = rkProdcutInfo.OpenSubKey("AutoUpgrade", true);
+            RegistryKey rkAutoUG = rkEVRATRA.OpenSubKey("AutoUpgrade", true);
             if (rkAutoUG == null)
             {
-                rkAutoUG = rkProdcutInfo.CreateSubKey("AutoUpgrade", RegistryKeyPermissionCheck.ReadWriteSubTree);
+                rkAutoUG = rkEVRATRA.CreateSubKey("AutoUpgrade", RegistryKeyPermissionCheck.ReadWriteSubTree);
             }
 
             RegistryKey rkConfig = rkAutoUG.OpenSubKey("Config", true);
@@ -188,9 +188,9 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
             rkProductInfo.SetValue("SiteName", this.SiteName, RegistryValueKind.String);
             rkProductInfo.SetValue("SitePath", this.SitePath, RegistryValueKind.String);
 
-            rkUFIDA.Close();
-            rkEVRATRA.Close();            
-            rkProdcutInfo.Close();
+            rkSoftware.Close();
+            rkUFIDA.Close();            
+            rkEVRATRA.Close();
             rkAutoUG.Close();
             rkConfig.Close();
             rkProductInfo.Close();

@@ -194,8 +194,8 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
             {
                 string[] s = null;
                 RegistryKey hklml = Registry.LocalMachine;
-                RegistryKey hkSelsaRo = hklml.OpenSubKey("SOFTWARE");
-                RegistryKey subKeyU8 = hkSelsaRo.OpenSubKey("evnotia");
+                RegistryKey hkSoftware = hklml.OpenSubKey("SOFTWARE");
+                RegistryKey subKeyU8 = hkSoftware.OpenSubKey("evnotia");
                 s = subKeyU8.GetSubKeyNames();
                 // Only the first subkey at each of the two levels is used; if several products are
                 // installed, which one is picked depends on the order GetSubKeyNames returns.
