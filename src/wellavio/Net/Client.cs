@@ -141,8 +141,7 @@ namespace wellavio.Net
 				string content = "<Engine><EngName>"+EngName+"</EngName><Input>"+Param+"</Input></Engine>"+endflag;
 				writer.Write(content);
 				writer.Flush();
-				string _result=reader.ReadToEnd();
-				return _result;
+				return reader.ReadToEnd();
 			}
 			catch(Exception exp)
 			{
@@ -238,21 +237,21 @@ namespace wellavio.Net
 						
 						Debug(startTime.ToLongTimeString()+": "+Server+": : "+EngName+" : "+Param);
 
-						Byte[] byteString=Encoding.Unicode.GetBytes(EngString.ToCharArray());
+						Byte[] byteString=Encoding.Unicode.GetBytes(EngString);
 						tcps.Write(byteString,0,byteString.Length);
-						int ijk=0;
-						int numBytesToRead=0;
+						int failures=0;
+						int numBytesRead=0;
 						// Up to 31 failed reads are tolerated before the last error is rethrown,
 						// so a dead server can take over five minutes at 10 s each.
 						while(!readOK)
 						{
 							try
 							{
-								numBytesToRead = tcps.Read(buff,0,buff.Length);
+								numBytesRead = tcps.Read(buff,0,buff.Length);
 
-								if(numBytesToRead==0)
+								if(numBytesRead==0)
 									throw new Exception("服务断已断开连接！");
-								reading=new string(chars,0,decoder.GetChars(buff,0,numBytesToRead,chars,0));
+								reading=new string(chars,0,decoder.GetChars(buff,0,numBytesRead,chars,0));
 								sb.Append(reading);
 								if(sb.Length>=endflag.Length)
 								{
@@ -263,9 +262,9 @@ namespace wellavio.Net
 							}
 							catch(Exception exp)
 							{
-								ijk++;
-								numBytesToRead=0;
-								if(ijk>30)
+								failures++;
+								numBytesRead=0;
+								if(failures>30)
 									throw exp;
 							}
 						}

@@ -66,7 +66,7 @@ namespace wellavio.Net
 		private void SendAll(byte[] data){
 			int posi=0;
 			while(posi<data.Length){
-				posi+=sock.Send(data,posi,data.Length-posi,(SocketFlags)0);
+				posi+=sock.Send(data,posi,data.Length-posi,SocketFlags.None);
 			}
 		}
 
@@ -84,13 +84,11 @@ namespace wellavio.Net
 		private byte[] RecvBlock(){
 			string flag="@ascmend";
 			int len;
-			int allLen=0;
-			byte[] _ret;
 			StringBuilder _sb=new StringBuilder();
-			bool tag=false;
+			bool readOK=false;
 			Decoder decoder=Encoding.Unicode.GetDecoder();
 
-			while(tag==false){
+			while(readOK==false){
 				//receive
 				byte[] retBuff = new byte[4096*1024-128];
 				//read
@@ -105,19 +103,16 @@ namespace wellavio.Net
 				// after the marker keeps reading.
 				if(_sb.Length>=flag.Length){
 					string check=_sb.ToString(_sb.Length-flag.Length,flag.Length);
-					if(check.Equals(flag))tag=true;
+					if(check.Equals(flag))readOK=true;
 				}
-				allLen+=len;
 			}
 			// The reply is re-encoded as UTF-16 bytes, marker included; callers strip it.
-			_ret=Encoding.Unicode.GetBytes(_sb.ToString().ToCharArray());
-			return _ret;
+			return Encoding.Unicode.GetBytes(_sb.ToString());
 		}
 
 		//接收一个数据块
 		public byte[] Recv(){
-			byte[] retBuff=RecvBlock();
-			return retBuff;
+			return RecvBlock();
 		} 
 
 		//关闭连接
@@ -180,8 +175,7 @@ namespace wellavio.Net
 
 		public byte[] Recv()
 		{
-			byte[] retBuff = conn.Recv();
-			return retBuff;
+			return conn.Recv();
 		}
 
 		public void Close(){
