@@ -65,7 +65,7 @@ namespace Base
 
         public object this[int index]
         {
-            get{ return (EnumItem)InnerList[index]; }
+            get{ return InnerList[index]; }
             // Writes are ignored. The IList mutators below are also no-ops, so the list never
             // changes after construction.
             set{}

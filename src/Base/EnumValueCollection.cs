@@ -66,7 +66,7 @@ namespace Base
 
         public object this[int index]
         {
-            get { return (EnumValueItem)InnerList[index]; }
+            get { return InnerList[index]; }
             // Writes are ignored, so the list stays as the constructor built it.
             set { }
         }

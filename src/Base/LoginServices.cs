@@ -45,10 +45,9 @@ namespace Base
             rightAss = AssemblyHelper.rightAss;
             if (null == loginType)
             {
-                string name = LOGIN_SERVICE_CLASS;
                 // GetType with throwOnError false yields null when the class is absent, so Login
                 // returns false and ChangePassword does nothing.
-                loginType = rightAss.GetType(name, false, false);
+                loginType = rightAss.GetType(LOGIN_SERVICE_CLASS, false, false);
             }
         }
         /// <summary>
@@ -60,10 +59,9 @@ namespace Base
         /// <returns>成功/失败</returns>
         public static bool Login(ref string userId, ref string password, bool dsMode)
         {
-            string name = LOGIN_METHOD;
             if (null != loginType)
             {
-                MethodInfo mi = loginType.GetMethod(name, BindingFlags.Public | BindingFlags.Static);
+                MethodInfo mi = loginType.GetMethod(LOGIN_METHOD, BindingFlags.Public | BindingFlags.Static);
                 object[] args = { userId, password, dsMode };
                 // Invoke writes by-ref results back into args, so userId and password are copied
                 // out of the array afterwards; passing locals directly would lose changes the
@@ -77,10 +75,9 @@ namespace Base
         }
         public static void ChangePassword()
         {
-            string name = CHANGE_PASSWORD_METHOD;
             if (null != loginType)
             {
-                MethodInfo mi = loginType.GetMethod(name, BindingFlags.Public | BindingFlags.Static);
+                MethodInfo mi = loginType.GetMethod(CHANGE_PASSWORD_METHOD, BindingFlags.Public | BindingFlags.Static);
                 // Passes the current workbench user's id and password to the module's
                 // ChangePassword.
                 object[] args = { Workbench.Instance.RightInfo.UserId, Workbench.Instance.RightInfo.Password };

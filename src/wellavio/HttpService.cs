@@ -23,8 +23,7 @@ namespace wellavio
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            String result = receiveData(response);
-            return result;
+            return receiveData(response);
         }
 
         /// <summary>
@@ -39,8 +38,7 @@ namespace wellavio
             request.KeepAlive = true;  //提高交互速度
             sendData(request, HTTP_METHOD_POST, paramsht);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            String result = receiveData(response);
-            return result;
+            return receiveData(response);
         }
 
         /// <summary>
@@ -55,8 +53,7 @@ namespace wellavio
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             sendData(request, type, paramsht);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            String result = receiveData(response);
-            return result;
+            return receiveData(response);
         }
 
         /// <summary>

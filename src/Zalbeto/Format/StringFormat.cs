@@ -486,8 +486,7 @@ namespace Zalbeto.Format
 				string strDay=date.Date.ToString("dd");
 				if(strDay.Length==1)
 					strDay="0"+strDay;
-				Int32 number=Int32.Parse(strYear+strMonth+strDay);
-				return number;
+				return Int32.Parse(strYear+strMonth+strDay);
 			}
 			catch
 			{
@@ -516,8 +515,7 @@ namespace Zalbeto.Format
 				string strDay=mydate.Date.ToString("dd");
 				if(strDay.Length==1)
 					strDay="0"+strDay;
-				Int32 number=Int32.Parse(strYear+strMonth+strDay);
-				return number;
+				return Int32.Parse(strYear+strMonth+strDay);
 			}
 			catch
 			{

@@ -79,8 +79,7 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
         /// </summary>
         public XmlNode GetNode(XmlDocument doc, string path)
         {
-            XmlNode xn = doc.SelectSingleNode(path);
-            return xn;
+            return doc.SelectSingleNode(path);
         }
 
         /// <summary>
@@ -88,8 +87,7 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
         /// </summary>
         public XmlAttribute GetXmlAttribute(XmlNode xn, string attName)
         {
-            XmlAttribute xa = xn.Attributes[attName];
-            return xa;
+            return xn.Attributes[attName];
         }
 
         /// <summary>

@@ -150,10 +150,10 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
             // properties keep whatever values they already hold and are not reset.
             if (IsEnableProxy)
             {
-                ProxyHost = Convert.ToString(GetXmlAttributeValue(node, "ProxyHost"));
+                ProxyHost = GetXmlAttributeValue(node, "ProxyHost");
                 ProxyPort = Convert.ToInt32(GetXmlAttributeValue(node, "ProxyPort"));
-                ProxyUid = Convert.ToString(GetXmlAttributeValue(node, "ProxyUid"));
-                ProxyPwd = Convert.ToString(GetXmlAttributeValue(node, "ProxyPwd"));
+                ProxyUid = GetXmlAttributeValue(node, "ProxyUid");
+                ProxyPwd = GetXmlAttributeValue(node, "ProxyPwd");
             }
         }
         #endregion

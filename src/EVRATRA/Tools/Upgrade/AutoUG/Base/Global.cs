@@ -202,8 +202,7 @@ namespace EVRATRA.Tools.Upgrade.AutoUG.Base
                 RegistryKey subKeyU8_Sub = subKeyU8.OpenSubKey(s[0]);
                 s = subKeyU8_Sub.GetSubKeyNames();
                 RegistryKey ufkeyProductInfo = subKeyU8_Sub.OpenSubKey(s[0]);
-                Object rtnobj = ufkeyProductInfo.GetValue("InstallDir");
-                this.InstallDir = rtnobj.ToString();
+                this.InstallDir = ufkeyProductInfo.GetValue("InstallDir").ToString();
             }
             catch (Exception ex)
             {
